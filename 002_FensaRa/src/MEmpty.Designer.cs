@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace FensaRa
+{
+    public partial class MEmpty : System.Windows.Forms.UserControl
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // MEmpty
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.Transparent;
+            this.Name = "MEmpty";
+            this.Size = new System.Drawing.Size(537, 69);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+
+
+
+
+
+    partial class MEmpty
+    {
+        public string[] Result
+        {
+            get
+            {
+                List<string> list_text = new List<string>();
+
+                int t = 1;
+                int tl = 0;
+                while (t < this.Controls.Count)
+                {
+                    if (((TextBox)(this.Controls[t])).Text.ToString() == null) ((TextBox)(this.Controls[t])).Text = "";
+                    list_text.Add(((TextBox)(this.Controls[t])).Text.Trim(' '));
+                    t++;
+                    t++;
+                    tl++;
+                }
+
+                string[] ret = new string[list_text.Count];
+                ret=list_text.ToArray();
+                return ret;
+            }
+            set
+            {
+                Emp();
+
+                if (value == null) value = new string[0];
+                String[] v = new string[0];
+                v = value;
+                for (int i = 0; i < v.Length; i++)
+                {
+                    if (v[i] == null)   ((TextBox)(this.Controls[2 * (i + 1) - 1])).Text = "";
+                    else
+                        ((TextBox)(this.Controls[2 * (i + 1) - 1])).Text = v[i].Trim(' ');
+                    
+                }
+
+
+            }
+        }
+
+        private void Emp()
+        {
+            for (int i = 1; i < this.Controls.Count; i++, i++)
+            {
+                this.Controls[i].Text = "";
+            }
+        }
+
+    }
+
+    partial class MEmpty
+    {
+        private int CNumber = 4;
+        private int L = 30;
+        public MEmpty()
+        {
+            InitializeComponent();
+            CreateCList();
+        }
+        public MEmpty(int CNumber)
+        {
+            InitializeComponent();
+            this.CNumber = CNumber;
+            CreateCList();
+        }
+
+
+        private void CreateCList()
+        {
+            for (int i = 0; i < CNumber; i++)
+            {
+
+                System.Windows.Forms.Label label = new System.Windows.Forms.Label();
+                label.Text = "" + (i + 1);
+                label.ForeColor = System.Drawing.Color.White;
+                label.BackColor = System.Drawing.Color.Blue;
+                label.Width = 10; label.Height = label.Font.Height;
+                label.Location = new System.Drawing.Point(L + i * (70) + 5, 23);
+                this.Controls.Add(label);
+
+
+
+                TextBox textBox1 = new TextBox();
+
+                textBox1.Width = 55;
+                textBox1.ScrollBars = Vertical;
+                textBox1.Location = new System.Drawing.Point(L + 15 + i * (70), 20);
+                this.Controls.Add(textBox1);
+            }
+        }
+
+        public System.Windows.Forms.ScrollBars Vertical
+        {
+            get;
+            set;
+        }
+
+    }
+}
