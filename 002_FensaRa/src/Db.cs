@@ -197,6 +197,7 @@ namespace FensaRa
                 SqlDataReader sr = cmd.ExecuteReader();
                 if (sr.Read())
                 {
+                    ppr = new Ppr();
                     ppr.name = sr["name"].ToString();
                     ppr.dscrptn = sr["description"].ToString();
                     ppr.category_id = (int)(sr["category_id"]);
@@ -1768,7 +1769,7 @@ namespace FensaRa
         }
         private void OpenConn()
         {
-            SqlConnection sqlcon = new SqlConnection("Initial Catalog=drarafen_exam_client_db;Server=203.0.113.10;User Id=<db_user>;Password=<db_password>;");
+            SqlConnection sqlcon = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["drarafen_exam_client_db"].ConnectionString);
             con = sqlcon;
             con.Open();
         }
