@@ -72,7 +72,12 @@ static class Tds
                         Send(stream, LoginReply(pg.Database));
                         break;
                     case 0x01: Send(stream, Execute(pg, Encoding.Unicode.GetString(data, Headers(data), data.Length - Headers(data)), null)); break;
-                    case 0x03: Send(stream, Rpc(pg, data)); break;
+                    case 0x03:
+                        byte[] reply;
+                        try { reply = Rpc(pg, data); }
+                        catch (NotSupportedException e) { reply = Tokens(w => Error(w, e.Message)); }
+                        Send(stream, reply);
+                        break;
                     case 0x06: Send(stream, Tokens(w => Done(w, 0xFD, 0x20, 0))); break;
                     default: Send(stream, Tokens(w => Error(w, "TDS message type " + type + " is not supported"))); break;
                 }
@@ -312,7 +317,7 @@ static class Tds
                 Done(w, 0xFE, 0, 0);
             });
         }
-        catch (Exception e) when (e is PostgresException || e is InvalidOperationException || e is NotSupportedException || e is InvalidCastException)
+        catch (Exception e) when (e is PostgresException || e is InvalidOperationException || e is InvalidCastException)
         {
             return Tokens(w => Error(w, e.Message));
         }
