@@ -78,7 +78,6 @@ static class Tds
                         catch (NotSupportedException e) { reply = Tokens(w => Error(w, e.Message)); }
                         Send(stream, reply);
                         break;
-                    case 0x06: Send(stream, Tokens(w => Done(w, 0xFD, 0x20, 0))); break;
                     default: Send(stream, Tokens(w => Error(w, "TDS message type " + type + " is not supported"))); break;
                 }
             }
@@ -250,14 +249,8 @@ static class Tds
             case 0x26: // INTN
                 r.ReadByte();
                 int size = r.ReadByte();
-                return size switch
-                {
-                    0 => new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Integer, Value = DBNull.Value },
-                    1 => new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Smallint, Value = (short)r.ReadByte() },
-                    2 => new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Smallint, Value = r.ReadInt16() },
-                    4 => new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Integer, Value = r.ReadInt32() },
-                    _ => new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Bigint, Value = r.ReadInt64() },
-                };
+                if (size != 0 && size != 4) throw new NotSupportedException("integer parameter of " + size + " bytes");
+                return new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Integer, Value = size == 0 ? DBNull.Value : r.ReadInt32() };
             case 0x6F: // DATETIMN: days since 1900 and 1/300 seconds
                 r.ReadByte();
                 object when = DBNull.Value;
