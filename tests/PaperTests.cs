@@ -46,6 +46,12 @@ public class PaperTests
         Assert.Equal(15, dq.GetScore(Paper("p")));
         // Unanswered questions score nothing and don't throw.
         Assert.Equal(0, new DoQstn(answers.Length).GetScore(Paper("p")));
+        // A correct subset earns part marks wherever its letters stand: 多选 BD of ABCD, 案例分析 BD of BCD.
+        Ppr p = Paper("p");
+        p.lst_prt[5].lst_analysis_prt[0].lst_qstn[1].ans = "BCD";
+        dq.SetAns(5, "BD");
+        dq.SetAns(9, "BD");
+        Assert.Equal(16, dq.GetScore(p));
     }
 
     [Fact]

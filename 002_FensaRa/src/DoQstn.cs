@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace FensaRa
 {
@@ -76,7 +77,7 @@ namespace FensaRa
                                 {
                                     score += prt.ttl_crrct;
                                 }
-                                else if (ArrAns[count] != null &&qstn.ans.Contains(ArrAns[count]) && ArrAns[count].Trim() != "")
+                                else if (ArrAns[count] != null &&ArrAns[count].All(c => qstn.ans.IndexOf(c) >= 0) && ArrAns[count].Trim() != "")
                                 {
                                     score += ArrAns[count].Length * prt.prt_crrct;
                                 }
@@ -95,7 +96,7 @@ namespace FensaRa
                             {
                                 score += prt.ttl_crrct;
                             }
-                            else if (ArrAns[count] != null &&qstn.ans.Contains(ArrAns[count]) && ArrAns[count].Trim() != "")
+                            else if (ArrAns[count] != null &&ArrAns[count].All(c => qstn.ans.IndexOf(c) >= 0) && ArrAns[count].Trim() != "")
                             {
                                 score += ArrAns[count].Length * prt.prt_crrct;
                             }
