@@ -69,6 +69,7 @@ public class PaperTests
         Assert.Equal("CD", back.lst_prt[5].lst_analysis_prt[0].lst_qstn[1].ans);
         File.Delete(path);
         Assert.Null(PprPkg.From(path));
+        Assert.Throws<DirectoryNotFoundException>(() => PprPkg.Save(Path.Combine(path, "pkg.dat"), pkg));
     }
 
     [Fact]

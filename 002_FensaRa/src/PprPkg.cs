@@ -24,7 +24,7 @@ namespace FensaRa
             }
             catch (System.Exception ex)
             {
-                return;
+                throw;
             }
             finally
             {
