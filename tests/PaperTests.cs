@@ -94,14 +94,18 @@ public class PaperTests
         DataSet ds = new DataSet();
         ds.Tables.Add(t);
         Assert.Equal("用户号\t姓名\nc1\t张三\nc2\t李四\n", ExportText(ds));
+        Assert.Equal("用户号\t姓名\nc1\t张三\nc2\t李四\n", File.ReadAllText(ExportPath));
     }
+
+    static readonly string ExportPath = Path.Combine(Path.GetTempPath(), "customers.xls");
 
     internal static string ExportText(DataSet ds)
     {
         TextWriter old = Console.Out;
         StringWriter w = new StringWriter { NewLine = "\n" };
         Console.SetOut(w);
-        try { ExcelExporter.DoExcelExport(ds, "customers.xls"); }
+        File.Delete(ExportPath);
+        try { ExcelExporter.DoExcelExport(ds, ExportPath); }
         finally { Console.SetOut(old); }
         return w.ToString();
     }

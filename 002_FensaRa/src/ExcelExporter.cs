@@ -36,6 +36,7 @@ namespace FensaRa
                     excel.Cells[rowIndex, colIndex] = row[column.ColumnName];
                  }
             }
+            excel.ActiveWorkbook.SaveAs(strExcelFileName);
             excel.Visible = true;
             //占用资源过多，必须强制释放
             excel = null;

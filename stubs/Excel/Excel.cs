@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Office.Interop.Excel: Excel is a host program that doesn't run here.
 // It keeps the cells it is given and, when made visible, writes the sheet to standard output
-// as tab-separated rows.
+// as tab-separated rows; SaveAs writes the same rows to the file.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +12,7 @@ namespace Microsoft.Office.Interop.Excel
         Application Application { get; }
         Workbooks Workbooks { get; }
         Range Cells { get; }
+        Workbook ActiveWorkbook { get; }
         bool Visible { get; set; }
     }
 
@@ -27,6 +28,7 @@ namespace Microsoft.Office.Interop.Excel
         public Application Application { get { return this; } }
         public Workbooks Workbooks { get; private set; }
         public Range Cells { get; internal set; }
+        public Workbook ActiveWorkbook { get; internal set; }
 
         public bool Visible
         {
@@ -49,10 +51,26 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         // A new workbook holds one empty sheet, which becomes the application's Cells.
-        public object Add(object template)
+        public Workbook Add(object template)
         {
             app.Cells = new Range();
-            return app.Cells;
+            app.ActiveWorkbook = new Workbook(app.Cells);
+            return app.ActiveWorkbook;
+        }
+    }
+
+    public class Workbook
+    {
+        private readonly Range sheet;
+
+        internal Workbook(Range sheet)
+        {
+            this.sheet = sheet;
+        }
+
+        public void SaveAs(object Filename)
+        {
+            System.IO.File.WriteAllText(Convert.ToString(Filename), sheet.ToTsv());
         }
     }
 
