@@ -212,6 +212,8 @@ public class DbTests
         selector.SelectById(id);
         Assert.Equal("化学", selector.Text);
         Assert.Equal(id, selector.GetCurrentId());
+        selector.SelectedIndex = -1;
+        Assert.Equal(-1, selector.GetCurrentId());
         using (Setting.ClosedPort())
             Assert.Equal("数据库访问失败或试卷科目列表为空！", Assert.Throws<Exception>(() => new AldaVia.CategorySelector()).Message);
     }

@@ -54,7 +54,7 @@ namespace AldaVia
 
         public int GetCurrentId()
         {
-            return ids[SelectedIndex];
+            return SelectedIndex < 0 ? (-1) : ids[SelectedIndex];
         }
 
         public void SelectById(int id)
