@@ -156,6 +156,11 @@ public class DbTests
         string[] lines = PaperTests.ExportText(db.SelectCustomer()).Split('\n');
         Assert.StartsWith("用户号\t姓名\t电话", lines[0]);
         Assert.Contains(lines, l => l.StartsWith("c1\t张三\t010-1\t13900000000\t"));
+
+        // The overload with a date stores that date, for the subject whose id it is given.
+        Assert.True(db.InsertCsn("SN-3", "MC3", "c3", new DateTime(2030, 1, 2), id.ToString()));
+        csn = db.SelectCsn("SN-3");
+        Assert.Equal(new object[] { "MC3", new DateTime(2030, 1, 2), "初级" }, new object[] { csn.m_code, csn.dtime, csn.category2 });
     }
 
     [Fact]

@@ -1396,7 +1396,7 @@ namespace FensaRa
             try
             {
                 OpenConn();
-                string sql = "insert into csn (sn, m_code, c_id, dtime, category1) values (@sn, @m_code, @c_id, @dtime, @category1);";
+                string sql = "insert into csn (sn, m_code, c_id, dtime, category_id) values (@sn, @m_code, @c_id, @dtime, @category1);";
                 cmd = new SqlCommand(sql, con);
                 cmd.Parameters.AddWithValue("@sn", sn);
                 cmd.Parameters.AddWithValue("@m_code", m_code);

@@ -262,7 +262,8 @@ static class Tds
                 if (type == 0xE7) r.ReadBytes(5);
                 byte[] bytes = max == 0xFFFF ? ReadPlp(r) : ReadShortBytes(r);
                 if (type == 0xA5) return new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Bytea, Value = (object)bytes ?? DBNull.Value };
-                return new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Text, Value = bytes == null ? DBNull.Value : Encoding.Unicode.GetString(bytes) };
+                // Untyped, so that PostgreSQL converts it where a column takes a number, as SQL Server does.
+                return new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = bytes == null ? DBNull.Value : Encoding.Unicode.GetString(bytes) };
             default:
                 throw new NotSupportedException("parameter type 0x" + type.ToString("X2"));
         }
