@@ -91,7 +91,7 @@ namespace FensaRa
             get
             {
                 // -1 marks an unset selection; the id is looked up again on every read.
-                if (Category1 == null || Category2 == null) return -1;
+                if (string.IsNullOrEmpty(Category1) || string.IsNullOrEmpty(Category2)) return -1;
                 Db db = new Db();
                 return db.SelectCategoryId(Category1, Category2);
             }

@@ -1115,7 +1115,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1150,7 +1150,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1184,7 +1184,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1218,7 +1218,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1577,7 +1577,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1609,7 +1609,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1639,7 +1639,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1671,7 +1671,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1700,7 +1700,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {
@@ -1730,7 +1730,7 @@ namespace FensaRa
             }
             catch (Exception)
             {
-                
+                return false;
             }
             finally
             {

@@ -140,7 +140,7 @@ namespace FensaRa
                 TextBox textBox1 = new TextBox();
 
                 textBox1.Width = 55;
-                textBox1.ScrollBars = Vertical;
+                textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
                 textBox1.Location = new System.Drawing.Point(15, 0 + i * (21));
                 this.Controls.Add(textBox1);
             }
