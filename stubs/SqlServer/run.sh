@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Stand-in for SQL Server (see Program.cs). Starts a private PostgreSQL cluster (loopback, trust)
-# and the TDS listener on 127.0.0.1:1433, which loads 002_FensaRa/db/schema.sql into a new
+# and the TDS listener on 127.0.0.1:1433, which loads FensaRa/db/schema.sql into a new
 # database; runs the command it wraps, then stops both. Usage: stubs/SqlServer/run.sh COMMAND...
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -20,7 +20,7 @@ trap stop EXIT
 "${as[@]}" "$pgbin/pg_ctl" -D "$dir/data" -l "$dir/log" -w -o "-c listen_addresses=127.0.0.1 -p $port -k $dir" start >/dev/null
 "$pgbin/createdb" -h 127.0.0.1 -p $port -U postgres drarafen_exam_client_db
 dotnet build "$here/SqlServer.csproj" -c Release -o "$dir/bin" >/dev/null
-dotnet "$dir/bin/SqlServer.dll" "Host=127.0.0.1;Port=$port;Username=postgres" drarafen_exam_client_db "$here/../../002_FensaRa/db/schema.sql" &
+dotnet "$dir/bin/SqlServer.dll" "Host=127.0.0.1;Port=$port;Username=postgres" drarafen_exam_client_db "$here/../../FensaRa/db/schema.sql" &
 listener=$!
 until (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; do
   kill -0 "$listener" 2>/dev/null || { echo "the SQL Server stand-in did not start" >&2; exit 1; }
