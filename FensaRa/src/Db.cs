@@ -45,7 +45,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return lst;
         }
@@ -75,7 +75,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return lst;
         }
@@ -110,7 +110,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
         }
@@ -141,7 +141,7 @@ namespace FensaRa
             finally
             {
 
-                __close();
+                CloseAll();
                 
             }
             return lst;
@@ -177,7 +177,7 @@ namespace FensaRa
             finally
             {
 
-                __close();
+                CloseAll();
                 
             }
             return ppr;
@@ -212,7 +212,7 @@ namespace FensaRa
             finally
             {
 
-                __close();
+                CloseAll();
                 
             }
             return ppr;
@@ -245,7 +245,7 @@ namespace FensaRa
             finally
             {
                 
-                __close();
+                CloseAll();
                 
             }
             return -1;
@@ -276,7 +276,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -307,7 +307,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return datetime;
 
@@ -335,7 +335,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -366,7 +366,7 @@ namespace FensaRa
             finally
             {
 
-                __close();
+                CloseAll();
                 
             }
             return null;
@@ -397,7 +397,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return -1;
         }
@@ -434,7 +434,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -471,7 +471,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -501,7 +501,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -530,7 +530,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
 
@@ -560,7 +560,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
 
@@ -597,7 +597,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
 
@@ -632,7 +632,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
 
@@ -668,7 +668,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -699,7 +699,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
         }
@@ -729,7 +729,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
         }
@@ -768,7 +768,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -798,7 +798,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -898,7 +898,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return null;
 
@@ -942,7 +942,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -979,7 +979,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1021,7 +1021,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1082,7 +1082,7 @@ namespace FensaRa
             finally
             {
 
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1119,7 +1119,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1154,7 +1154,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1188,7 +1188,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1222,7 +1222,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1265,7 +1265,7 @@ namespace FensaRa
             }
             finally
             {
-                __close();
+                CloseAll();
             }
             return false;
 
@@ -1303,7 +1303,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1350,7 +1350,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
         }
@@ -1385,7 +1385,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
         }
@@ -1423,7 +1423,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1462,7 +1462,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1496,7 +1496,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1545,7 +1545,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return false;
 
@@ -1581,7 +1581,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1613,7 +1613,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1643,7 +1643,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1675,7 +1675,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1704,7 +1704,7 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
@@ -1734,13 +1734,13 @@ namespace FensaRa
             }
             finally
             {
-                __close2();
+                CloseCommand();
             }
             return true;
 
         }
 
-        private void __close()
+        private void CloseAll()
         {
             if (sr != null)
             {
@@ -1756,7 +1756,7 @@ namespace FensaRa
 
         }
 
-        private void __close2()
+        private void CloseCommand()
         {
            
             if (cmd != null)
