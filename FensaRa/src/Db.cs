@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.IO;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -26,10 +25,7 @@ namespace FensaRa
             {
                 OpenConn();
                 lst = new List<string>();
-                string sql = null;
-
-                sql = string.Format("select name from paperstore where category_id = {0} and papertype = @type;", category_id);
-                if (sql == null) return null;
+                string sql = string.Format("select name from paperstore where category_id = {0} and papertype = @type;", category_id);
                 cmd = new SqlCommand(sql, con);
                 cmd.Parameters.AddWithValue("@type", type ?? "");
                 sr = cmd.ExecuteReader();
@@ -57,10 +53,7 @@ namespace FensaRa
             {
                 OpenConn();
                 lst = new List<string>();
-                string sql = null;
-
-                sql = "select * from users";
-                if (sql == null) return null;
+                string sql = "select * from users";
                 cmd = new SqlCommand(sql, con);
                 sr = cmd.ExecuteReader();
                 while (sr.Read())
@@ -88,9 +81,7 @@ namespace FensaRa
             try
             {
                 OpenConn();
-                string sql = null;
-                sql = "select * from users where username = @username;";
-                if (sql == null) return null;
+                string sql = "select * from users where username = @username;";
                 cmd = new SqlCommand(sql, con);
                 cmd.Parameters.AddWithValue("@username", username ?? "");
                 sr = cmd.ExecuteReader();
@@ -123,9 +114,7 @@ namespace FensaRa
             {
                 OpenConn();
                 lst = new List<string>();
-                string sql = null;
-                sql = "select name from paperstore";
-                if (sql == null) return null;
+                string sql = "select name from paperstore";
                 cmd = new SqlCommand(sql, con);
                 sr = cmd.ExecuteReader();
                 while (sr.Read())
@@ -152,9 +141,7 @@ namespace FensaRa
         public Ppr SelectPpr(string name)
         {
             Ppr ppr = null;
-            string sql = null;
-
-            sql = "select paperfile from paperstore where name = @name;";
+            string sql = "select paperfile from paperstore where name = @name;";
             try
             {
                 OpenConn();
@@ -163,10 +150,7 @@ namespace FensaRa
                 SqlDataReader sr = cmd.ExecuteReader();
                 if (sr.Read())
                 {
-                    Object obj = sr["paperfile"];
-                    MemoryStream mem = new MemoryStream((byte[])obj);
-                    byte[] bytes = mem.ToArray();
-                    ppr = Ppr.FromBytesC(bytes);
+                    ppr = Ppr.FromBytesC((byte[])sr["paperfile"]);
                     sr.Close();
                 }
             }
@@ -186,9 +170,7 @@ namespace FensaRa
         public Ppr SelectPprInfo(string name)
         {
             Ppr ppr = null;
-            string sql = null;
-
-            sql = "select name, description,papertype, category_id from paperstore where name = @name;";
+            string sql = "select name, description,papertype, category_id from paperstore where name = @name;";
             try
             {
                 OpenConn();
@@ -224,8 +206,7 @@ namespace FensaRa
         public int SelectPriv(string uname, string pwd)
         {
             
-            string sql = null;
-            sql = "select priv from users where username = @username and password = @password;";
+            string sql = "select priv from users where username = @username and password = @password;";
             try
             {
                 OpenConn();
@@ -290,7 +271,6 @@ namespace FensaRa
             try
             {
                 OpenConn();
-                List<string> lst = new List<string>();
                 string sql = "select getdate() as datenow;";
                 cmd = new SqlCommand(sql, con);
                 sr = cmd.ExecuteReader();
@@ -327,9 +307,8 @@ namespace FensaRa
                 return ds;
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
 
             }
@@ -379,16 +358,13 @@ namespace FensaRa
             {
                 OpenConn();
 
-                List<int> lst = new List<int>();
                 string sql = "select * from category where category1=@category1 and category2 = @category2;";
                 cmd = new SqlCommand(sql, con);
                 cmd.Parameters.AddWithValue("@category1", category1 ?? "");
                 cmd.Parameters.AddWithValue("@category2", category2 ?? "");
                 sr = cmd.ExecuteReader();
                 sr.Read();
-                lst.Add((int)sr["category_id"]);
-                
-                return lst[0];
+                return (int)sr["category_id"];
 
             }
             catch (Exception)
@@ -427,9 +403,8 @@ namespace FensaRa
                 return lst;
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -464,9 +439,8 @@ namespace FensaRa
                 return lst;
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -494,9 +468,8 @@ namespace FensaRa
                 return lst;
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -508,7 +481,6 @@ namespace FensaRa
         }
         public bool SelectCheckCsnPostpone(string c_id, int category_id)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -523,9 +495,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -538,7 +509,6 @@ namespace FensaRa
 
         public bool SelectCheckCsn(string c_id, int category_id)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -553,9 +523,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -569,7 +538,6 @@ namespace FensaRa
 
         public bool SelectCheckCsn(string c_id, string m_code, string category1, string category2, string sn)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -590,9 +558,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -605,7 +572,6 @@ namespace FensaRa
 
         public bool SelectCheckCsn(string c_id, string category1, string category2, string sn)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -625,9 +591,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -641,7 +606,6 @@ namespace FensaRa
 
         public string SelectCsnMcode(string c_id, string category1, string category2, string sn)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -661,9 +625,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -677,7 +640,6 @@ namespace FensaRa
 
         public bool SelectCheckCsnExist(string sn)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -692,9 +654,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -707,7 +668,6 @@ namespace FensaRa
 
         public bool SelectExistCsn(string sn)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -722,9 +682,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -737,7 +696,6 @@ namespace FensaRa
 
         public CSN SelectCsn(string sn)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -761,9 +719,8 @@ namespace FensaRa
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -791,9 +748,8 @@ namespace FensaRa
                 cg.category2 = sr["category2"].ToString();
                 return cg;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -805,7 +761,6 @@ namespace FensaRa
         }
         public Customer SelectCustomer(string c_id)
         {
-            List<Category> lst = new List<Category>();
             try
             {
                 OpenConn();
@@ -891,9 +846,8 @@ namespace FensaRa
                 }
                 return customer;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string str = e.Message;
                 
             }
             finally
@@ -1769,8 +1723,7 @@ namespace FensaRa
         }
         private void OpenConn()
         {
-            SqlConnection sqlcon = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["drarafen_exam_client_db"].ConnectionString);
-            con = sqlcon;
+            con = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["drarafen_exam_client_db"].ConnectionString);
             con.Open();
         }
         private void CloseConn()
