@@ -60,7 +60,7 @@ namespace FensaRa
                 {
                     if (c.Checked)
                     {
-                        str = str + x[i];
+                        str = str + letters[i];
                     }
                     i++;
                 }
@@ -84,9 +84,9 @@ namespace FensaRa
 
     partial class MChoice
     {
-        string x = "ABCDEFGHIJK";
+        string letters = "ABCDEFGHIJK";
         private int CNumber = 4;
-        private int L = 30;
+        private int LeftMargin = 30;
         public MChoice()
         {
             InitializeComponent();
@@ -114,12 +114,12 @@ namespace FensaRa
 
             for (int i = 0; i < CNumber; i++)
             {
-                System.Windows.Forms.CheckBox checkBox1 = new System.Windows.Forms.CheckBox();
-                checkBox1.AutoSize = true;
-                checkBox1.Location = new System.Drawing.Point(L + i * ((int)(checkBox1.Font.SizeInPoints) * 5), 20);
-                this.Controls.Add(checkBox1);
-                checkBox1.Text = x[i] + "";
-                checkBox1.CheckedChanged += new EventHandler(checkBox_CheckStateChanged);
+                System.Windows.Forms.CheckBox checkBox = new System.Windows.Forms.CheckBox();
+                checkBox.AutoSize = true;
+                checkBox.Location = new System.Drawing.Point(LeftMargin + i * ((int)(checkBox.Font.SizeInPoints) * 5), 20);
+                this.Controls.Add(checkBox);
+                checkBox.Text = letters[i] + "";
+                checkBox.CheckedChanged += new EventHandler(checkBox_CheckedChanged);
 
             }
 

@@ -15,7 +15,7 @@ namespace FensaRa
         /// <summary>
         /// Fires once per checkbox toggle, so setting Result can raise onChange several times.
         /// </summary>
-        private void checkBox_CheckStateChanged(object sender, EventArgs e)
+        private void checkBox_CheckedChanged(object sender, EventArgs e)
         {
             if (this.onChange != null)
             {

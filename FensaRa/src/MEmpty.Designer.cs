@@ -107,7 +107,7 @@ namespace FensaRa
     partial class MEmpty
     {
         private int CNumber = 4;
-        private int L = 30;
+        private int LeftMargin = 30;
         public MEmpty()
         {
             InitializeComponent();
@@ -131,17 +131,17 @@ namespace FensaRa
                 label.ForeColor = System.Drawing.Color.White;
                 label.BackColor = System.Drawing.Color.Blue;
                 label.Width = 10; label.Height = label.Font.Height;
-                label.Location = new System.Drawing.Point(L + i * (70) + 5, 23);
+                label.Location = new System.Drawing.Point(LeftMargin + i * (70) + 5, 23);
                 this.Controls.Add(label);
 
 
 
-                TextBox textBox1 = new TextBox();
+                TextBox textBox = new TextBox();
 
-                textBox1.Width = 55;
-                textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-                textBox1.Location = new System.Drawing.Point(L + 15 + i * (70), 20);
-                this.Controls.Add(textBox1);
+                textBox.Width = 55;
+                textBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+                textBox.Location = new System.Drawing.Point(LeftMargin + 15 + i * (70), 20);
+                this.Controls.Add(textBox);
             }
         }
 

@@ -109,7 +109,7 @@ namespace FensaRa
     partial class MEmpty1
     {
         private int CNumber = 4;
-        private int L = 30;
+        private int LeftMargin = 30;
         public MEmpty1()
         {
             InitializeComponent();
@@ -137,12 +137,12 @@ namespace FensaRa
 
 
 
-                TextBox textBox1 = new TextBox();
+                TextBox textBox = new TextBox();
 
-                textBox1.Width = 55;
-                textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-                textBox1.Location = new System.Drawing.Point(15, 0 + i * (21));
-                this.Controls.Add(textBox1);
+                textBox.Width = 55;
+                textBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+                textBox.Location = new System.Drawing.Point(15, 0 + i * (21));
+                this.Controls.Add(textBox);
             }
         }
 

@@ -73,8 +73,8 @@ namespace FensaRa
 
     partial class TF
     {
-        string x = "TF";
-        private int L = 30;
+        string letters = "TF";
+        private int LeftMargin = 30;
         public TF()
         {
             InitializeComponent();
@@ -85,12 +85,12 @@ namespace FensaRa
         {
             for (int i = 0; i < 2; i++)
             {
-                System.Windows.Forms.RadioButton radioButton1 = new System.Windows.Forms.RadioButton();
-                radioButton1.AutoSize = true;
-                radioButton1.Location = new System.Drawing.Point(L + i * ((int)(radioButton1.Font.SizeInPoints) * 5), 20);
-                this.Controls.Add(radioButton1);
-                radioButton1.Text = x[i] + "";
-                radioButton1.CheckedChanged += new EventHandler(radioButton2_CheckedChanged);
+                System.Windows.Forms.RadioButton radioButton = new System.Windows.Forms.RadioButton();
+                radioButton.AutoSize = true;
+                radioButton.Location = new System.Drawing.Point(LeftMargin + i * ((int)(radioButton.Font.SizeInPoints) * 5), 20);
+                this.Controls.Add(radioButton);
+                radioButton.Text = letters[i] + "";
+                radioButton.CheckedChanged += new EventHandler(radioButton_CheckedChanged);
             }
         }
     }

@@ -15,7 +15,7 @@ namespace FensaRa
         /// <summary>
         /// Picking one button clears the other, so one click can raise onChange twice.
         /// </summary>
-        private void radioButton2_CheckedChanged(object sender, EventArgs e)
+        private void radioButton_CheckedChanged(object sender, EventArgs e)
         {
             if (this.onChange != null)
             {
