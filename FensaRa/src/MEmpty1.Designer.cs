@@ -60,32 +60,26 @@ namespace FensaRa
                 List<string> list_text = new List<string>();
 
                 int t = 1;
-                int tl = 0;
                 while (t < this.Controls.Count)
                 {
-                    if (((TextBox)(this.Controls[t])).Text.ToString() == null) ((TextBox)(this.Controls[t])).Text = "";
-                    list_text.Add(((TextBox)(this.Controls[t])).Text.Trim(' '));
+                    if (this.Controls[t].Text == null) this.Controls[t].Text = "";
+                    list_text.Add(this.Controls[t].Text.Trim(' '));
                     t++;
                     t++;
-                    tl++;
                 }
 
-                string[] ret = new string[list_text.Count];
-                ret=list_text.ToArray();
-                return ret;
+                return list_text.ToArray();
             }
             set
             {
                 Emp();
 
                 if (value == null) value = new string[0];
-                String[] v = new string[0];
-                v = value;
-                for (int i = 0; i < v.Length; i++)
+                for (int i = 0; i < value.Length; i++)
                 {
-                    if (v[i] == null)   ((TextBox)(this.Controls[2 * (i + 1) - 1])).Text = "";
+                    if (value[i] == null)   this.Controls[2 * (i + 1) - 1].Text = "";
                     else
-                        ((TextBox)(this.Controls[2 * (i + 1) - 1])).Text = v[i].Trim(' ');
+                        this.Controls[2 * (i + 1) - 1].Text = value[i].Trim(' ');
                     
                 }
 
