@@ -36,7 +36,7 @@ namespace FensaRa
             foreach (Prt prt in ppr.lst_prt)
             {
                 //对非案例分析部分进行批改
-                if (prt.type.ToString() != "案例分析")
+                if (prt.type != QstnTypes.案例分析)
                 {
                     foreach (Qstn qstn in prt.lst_qstn)
                     {
@@ -44,11 +44,11 @@ namespace FensaRa
                         {
                             case QstnTypes.填空:
                                 string str = ArrAns[count] ?? "";
-                                string[] d = str.Split('&');
+                                string[] blanks = str.Split('&');
                                 int j = 0;
                                 foreach (string s in qstn.empty_ans)
                                 {
-                                    if (j < d.Length && d[j++] == s)
+                                    if (j < blanks.Length && blanks[j++] == s)
                                     {
                                         score += prt.ttl_crrct;
                                     }
@@ -86,11 +86,11 @@ namespace FensaRa
                         }
                     }
                 }
-                if (prt.type.ToString() == "案例分析")
+                if (prt.type == QstnTypes.案例分析)
                 {
-                    foreach (Prt prt_1 in prt.lst_analysis_prt)
+                    foreach (Prt analysis_prt in prt.lst_analysis_prt)
                     {
-                        foreach (Qstn qstn in prt_1.lst_qstn)
+                        foreach (Qstn qstn in analysis_prt.lst_qstn)
                         {
                             if (qstn.ans == ArrAns[count])
                             {
