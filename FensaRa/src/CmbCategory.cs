@@ -38,12 +38,12 @@ namespace FensaRa
                 cmb_category1.Items.Add(n);
         }
 
-        private void Init2()
+        private void ClearCategory2()
         {
             cmb_category2.Items.Clear();
         }
 
-        private void Select1()
+        private void LoadCategory2()
         {
             // With nothing selected, the subject list is left as it was.
             if (cmb_category1.SelectedItem != null)
@@ -66,7 +66,7 @@ namespace FensaRa
 
         private void cmb_category1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Select1();
+            LoadCategory2();
         }
 
         public void SelectByCategoryId(int category_id)
@@ -78,7 +78,7 @@ namespace FensaRa
                 // The category must be set and its subjects loaded before the subject text, so the
                 // subject can match an item.
                 cmb_category1.Text = c.category1;
-                Select1();
+                LoadCategory2();
                 cmb_category2.Text = c.category2;
             }
 
