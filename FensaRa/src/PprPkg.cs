@@ -22,7 +22,7 @@ namespace FensaRa
                 obFormatter.Serialize(fptr, obj);
                 fptr.Close();
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 throw;
             }
@@ -42,7 +42,7 @@ namespace FensaRa
                 PprPkg obj = (PprPkg)obFormatter.Deserialize(fptr);
                 return obj;
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 return null;
             }
