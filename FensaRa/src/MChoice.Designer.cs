@@ -74,8 +74,7 @@ namespace FensaRa
                 foreach (char ch in s)
                 {
 
-                    int a = (int)ch;
-                    a = a - 65;
+                    int a = ch - 'A';
                     ((System.Windows.Forms.CheckBox)(this.Controls[a])).Checked = true;
                 }
             }
